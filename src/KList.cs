@@ -48,8 +48,8 @@ namespace GetLyrics {
 
         public void PreRender() {
             // The strip holds every item stacked at itemHeight each, e.g. 12 items at 40 px give a
-            // 480 px tall bitmap; zero items make a zero-height size, which Bitmap rejects.
-            this.theBitmap = new Bitmap(width, kitems.Count * itemHeight);
+            // 480 px tall bitmap; an empty list still gets one row, as Bitmap rejects a zero height.
+            this.theBitmap = new Bitmap(width, Math.Max(kitems.Count, 1) * itemHeight);
 
             Graphics g = Graphics.FromImage(this.theBitmap);
 
@@ -76,7 +76,11 @@ namespace GetLyrics {
         public void MouseDoubleClick() {
             // Uses the last MouseDown position, so the double-click picks the row under the first
             // press; content offset is oldY - y + slidingY, divided by row height.
-            this.selection = (oldY + slidingY - y) / itemHeight;
+            // A press below the last row leaves the selection where it was.
+            int row = (oldY + slidingY - y) / itemHeight;
+            if (row < kitems.Count) {
+                this.selection = row;
+            }
         }
 
         public void MouseUp(MouseEventArgs e) {
@@ -88,10 +92,11 @@ namespace GetLyrics {
             oldY = e.Y;
 
             // A press during a drag or while momentum is still running only stops the scroll and
-            // does not change the selection.
-            if (!drag && veloc == 0) {
+            // does not change the selection, nor does a press below the last row.
+            int row = (e.Y + slidingY - y) / itemHeight;
+            if (!drag && veloc == 0 && row < kitems.Count) {
                 this.oldSelection = selection;
-                selection = (e.Y + slidingY - y) / itemHeight;
+                selection = row;
             }
 
             veloc = 0;
@@ -109,18 +114,16 @@ namespace GetLyrics {
 
         public void MouseMove(MouseEventArgs e) {
             if (e.Button == MouseButtons.Left) {
-                // Half the finger delta is kept as velocity, and slidingY moves by twice that, so
-                // an odd delta loses one pixel to integer division.
+                // Half the finger delta is kept as velocity, and slidingY moves by the whole delta.
                 veloc = (oldY - e.Y) / 2;
-                slidingY += veloc * 2;
+                slidingY += oldY - e.Y;
 
-                if (slidingY < 0) {
-                    slidingY = 0;
-                }
-                // Keeps the last window flush with the bottom of the strip; when the items are
-                // shorter than the view this bound is negative and wins over the zero clamp above.
+                // Keeps the last window flush with the bottom of the strip.
                 if (slidingY > (kitems.Count * itemHeight) - height) {
                     slidingY = (kitems.Count * itemHeight) - height;
+                }
+                if (slidingY < 0) {
+                    slidingY = 0;
                 }
 
                 oldX = e.X;
@@ -145,11 +148,11 @@ namespace GetLyrics {
         public bool ScreenUpdateTick() {
             slidingY += veloc;
 
-            if (slidingY < 0) {
-                slidingY = 0;
-            }
             if (slidingY > (kitems.Count * itemHeight) - height) {
                 slidingY = (kitems.Count * itemHeight) - height;
+            }
+            if (slidingY < 0) {
+                slidingY = 0;
             }
 
             // True while momentum remains, telling the caller a repaint is due.
@@ -171,8 +174,6 @@ namespace GetLyrics {
         public void RenderSelection() {
             Graphics g = Graphics.FromImage(selectionBitmap);
 
-            // Throws if selection is outside the item list, which a tap below the last row can
-            // produce.
             KItem ki = (KItem)kitems[selection];
 
             if (selectImg != null) {
