@@ -83,6 +83,8 @@ public class KListTests {
         shortList.MouseDown(At(100));
         shortList.MouseMove(At(90));
         Assert.Equal(0, shortList.slidingY);
+        shortList.ScreenUpdateTick();
+        Assert.Equal(0, shortList.slidingY);
     }
 
     [Fact]
