@@ -20,7 +20,7 @@ namespace GetLyrics {
         public int slidingY;
         public int selection;
         public int select;
-        int oldSelection;
+        int oldSelection = -1;
         public int veloc;
         public bool drag;
         public ArrayList kitems;
@@ -48,13 +48,17 @@ namespace GetLyrics {
 
         public void PreRender() {
             // The strip holds every item stacked at itemHeight each, e.g. 12 items at 40 px give a
-            // 480 px tall bitmap; an empty list still gets one row, as Bitmap rejects a zero height.
+            // 480 px tall bitmap; zero items make a zero-height size, which Bitmap rejects.
+            // An empty list is given one row instead.
+            if (this.theBitmap != null) {
+                this.theBitmap.Dispose();
+            }
             this.theBitmap = new Bitmap(width, Math.Max(kitems.Count, 1) * itemHeight);
 
             Graphics g = Graphics.FromImage(this.theBitmap);
 
             SolidBrush blackBrush = new SolidBrush(Color.Black);
-            g.FillRectangle(blackBrush, 0, slidingY, width, kitems.Count * itemHeight);
+            g.FillRectangle(blackBrush, 0, 0, width, kitems.Count * itemHeight);
             blackBrush.Dispose();
 
             Pen whitePen = new Pen(Color.White);
@@ -71,14 +75,15 @@ namespace GetLyrics {
             whitePen.Dispose();
             whiteBrush.Dispose();
             font.Dispose();
+            g.Dispose();
         }
 
         public void MouseDoubleClick() {
             // Uses the last MouseDown position, so the double-click picks the row under the first
             // press; content offset is oldY - y + slidingY, divided by row height.
-            // A press below the last row leaves the selection where it was.
+            // A press above the list or below the last row leaves the selection where it was.
             int row = (oldY + slidingY - y) / itemHeight;
-            if (row < kitems.Count) {
+            if (oldY >= y && row < kitems.Count) {
                 this.selection = row;
             }
         }
@@ -92,9 +97,10 @@ namespace GetLyrics {
             oldY = e.Y;
 
             // A press during a drag or while momentum is still running only stops the scroll and
-            // does not change the selection, nor does a press below the last row.
+            // does not change the selection.
+            // Nor does a press above the list or below the last row.
             int row = (e.Y + slidingY - y) / itemHeight;
-            if (!drag && veloc == 0 && row < kitems.Count) {
+            if (!drag && veloc == 0 && e.Y >= y && row < kitems.Count) {
                 this.oldSelection = selection;
                 selection = row;
             }
@@ -193,19 +199,20 @@ namespace GetLyrics {
         }
         public void Render(Graphics g) {
             int holderY = 0;
-            g.Clip = new Region(new Rectangle(x, y, width, height));
+            g.SetClip(new Rectangle(x, y, width, height));
             g.DrawImage(theBitmap, new Rectangle(x, y, width, height), new Rectangle(0, slidingY, width, height), GraphicsUnit.Pixel);
 
             holderY = y + ((itemHeight * selection) - slidingY);
 
             // The highlight bitmap is redrawn only when the selection has moved away from the one
             // saved at MouseDown.
-            if (this.selection != this.oldSelection) {
+            // None is saved before the first press, and an empty list has no row to draw.
+            if (this.selection != this.oldSelection && this.selection < kitems.Count) {
                 this.RenderSelection();
             }
 
-            if (this.select >= 0 && holderY <= height) {
-                g.DrawImage(this.selectionBitmap, new Rectangle(0, holderY, width, itemHeight), new Rectangle(0, 0, width, itemHeight), GraphicsUnit.Pixel);
+            if (this.select >= 0 && holderY <= y + height) {
+                g.DrawImage(this.selectionBitmap, new Rectangle(x, holderY, width, itemHeight), new Rectangle(0, 0, width, itemHeight), GraphicsUnit.Pixel);
             }
         }
     }

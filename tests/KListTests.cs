@@ -40,13 +40,18 @@ public class KListTests {
         list.MouseDown(At(30 + 75));
         Assert.Equal(2, list.getcurrent());
         Assert.Equal(Color.FromArgb(40, 90, 160), Draw(list).GetPixel(200, 30 + 2 * 40 - 20 + 5));
+        list.MouseDown(At(30 + 195));
+        Assert.Equal(Color.FromArgb(40, 90, 160), Draw(list).GetPixel(200, 30 + 5 * 40 - 20 + 5));
     }
 
     [Fact]
-    public void PressOrDoubleClickBelowTheLastRowKeepsTheSelection() {
+    public void PressOrDoubleClickAboveTheListOrBelowTheLastRowKeepsTheSelection() {
         KList list = Make(3);
         list.MouseDown(At(30 + 50));
         list.MouseDown(At(30 + 150));
+        list.MouseDoubleClick();
+        Assert.Equal(1, list.getcurrent());
+        list.MouseDown(At(5));
         list.MouseDoubleClick();
         Assert.Equal(1, list.getcurrent());
         Draw(list);
